@@ -55,10 +55,26 @@ namespace popsicklestickpuzzle
         /// </summary>
         public void RequestBanner()
         {
-            // Purchased players get no banner; the method does nothing else either way.
+            // Purchased players get no banner. The first call makes the bottom banner, registers
+            // its handlers and loads it; later calls show it again.
             if (ControllerPurchase.IsPurchased)
             {
                 return;
+            }
+
+            if (bannerView == null)
+            {
+                bannerView = new BannerView(adBannerUnitId, AdSize.Banner, AdPosition.Bottom);
+                bannerView.OnAdLoaded += HandleOnAdLoadedBanner;
+                bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoadBanner;
+                bannerView.OnAdOpening += HandleOnAdOpenedBanner;
+                bannerView.OnAdClosed += HandleOnAdClosedBanner;
+                bannerView.OnAdLeavingApplication += HandleOnAdLeavingApplicationBanner;
+                bannerView.LoadAd(new AdRequest.Builder().Build());
+            }
+            else
+            {
+                bannerView.Show();
             }
         }
 
@@ -69,12 +85,8 @@ namespace popsicklestickpuzzle
         public void HideBanner()
         {
             Debug.Log("____________________IsPurchased : " + ControllerPurchase.IsPurchased);
-            // Hiding is skipped once purchased; bannerView is only hidden when it exists.
-            if (ControllerPurchase.IsPurchased)
-            {
-                return;
-            }
-
+            // Hiding works after a purchase too, so a banner on screen then goes; bannerView is
+            // only hidden when it exists.
             if (bannerView != null)
             {
                 bannerView.Hide();

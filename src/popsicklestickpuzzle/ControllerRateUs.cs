@@ -7,6 +7,14 @@ namespace popsicklestickpuzzle
 {
     public class ControllerRateUs : MonoBehaviour
     {
+        /// <summary>
+        /// Values of UserRate; 0 means the user has not rated yet.
+        /// </summary>
+        public static class RateState
+        {
+            public const int Non_Rated = 0;
+        }
+
         public static string PlayerPrefKey_UserRate = "UserRate";
         public static int UserRate;
         public Canvas CanvasRateUs;

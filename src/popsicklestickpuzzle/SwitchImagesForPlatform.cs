@@ -6,9 +6,15 @@ namespace popsicklestickpuzzle
     {
         public Sprite imageIOS;
 
-        // Start is called before the first frame update
+        /// <summary>
+        /// On iOS the object's image shows imageIOS; elsewhere it stays as it is.
+        /// </summary>
         void Start()
         {
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                GetComponent<UnityEngine.UI.Image>().sprite = imageIOS;
+            }
         }
     }
 }
