@@ -476,9 +476,11 @@ namespace popsicklestickpuzzle
                         holder.WrapperSticksList[i].GetComponent<CircleCollider2D>().enabled = true;
 
                         int childCount = holder.WrapperSticksList[i].transform.childCount;
+                        // Destroyed at once: the new set below is sized and checked against the
+                        // emptied board in this same frame.
                         for (int j = childCount - 1; j > -1; j--)
                         {
-                            Destroy(holder.WrapperSticksList[i].transform.GetChild(j).gameObject);
+                            DestroyImmediate(holder.WrapperSticksList[i].transform.GetChild(j).gameObject);
                         }
                     }
 

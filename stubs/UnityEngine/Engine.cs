@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> Doomed = new List<GameObject>();
         private static readonly List<Timer> timers = new List<Timer>();
         private static int frameCount;
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>
         /// The file PlayerPrefs are kept in: $PLAYERPREFS_PATH, else
@@ -78,11 +79,6 @@ namespace UnityEngine
             {
                 GameObject go = Doomed[0];
                 Doomed.RemoveAt(0);
-                if (go.transform.parent != null)
-                {
-                    go.transform.parent.children.Remove(go.transform);
-                    go.transform.parentTransform = null;
-                }
                 Kill(go);
             }
         }
@@ -136,8 +132,16 @@ namespace UnityEngine
             return list;
         }
 
-        private static void Kill(GameObject go)
+        /// <summary>
+        /// Destroys an object and its children now: it leaves its parent and the scene.
+        /// </summary>
+        internal static void Kill(GameObject go)
         {
+            if (go.transform.parent != null)
+            {
+                go.transform.parent.children.Remove(go.transform);
+                go.transform.parentTransform = null;
+            }
             Cascade(go, false);
             go.destroyed = true;
             Objects.Remove(go);
@@ -184,16 +188,20 @@ namespace UnityEngine
         /// </summary>
         internal static bool Call(MonoBehaviour target, string methodName, object value = null)
         {
-            MethodInfo method = null;
-            for (Type type = target.GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
+            MethodInfo method;
+            if (!methods.TryGetValue((target.GetType(), methodName), out method))
             {
-                foreach (MethodInfo candidate in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                for (Type type = target.GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
                 {
-                    if (candidate.Name == methodName && candidate.GetParameters().Length <= 1)
+                    foreach (MethodInfo candidate in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        method = candidate;
+                        if (candidate.Name == methodName && candidate.GetParameters().Length <= 1)
+                        {
+                            method = candidate;
+                        }
                     }
                 }
+                methods[(target.GetType(), methodName)] = method;
             }
             if (method == null)
             {

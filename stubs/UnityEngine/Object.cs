@@ -34,6 +34,11 @@ namespace UnityEngine
             }
         }
 
+        public static void DestroyImmediate(Object obj)
+        {
+            Engine.Kill((GameObject)obj);
+        }
+
         #region Cloning
 
         private static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
