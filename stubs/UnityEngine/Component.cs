@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Component and Behaviour: the parts a GameObject holds.
+// Stand-in for the Unity engine's Component.
 namespace UnityEngine
 {
     /// <summary>
@@ -28,13 +28,5 @@ namespace UnityEngine
         {
             return gameObject.GetComponentsInChildren<T>();
         }
-    }
-
-    /// <summary>
-    /// A component that can be switched on and off.
-    /// </summary>
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's coroutines: Coroutine, YieldInstruction and WaitForSeconds.
+// Stand-in for the Unity engine's Coroutine.
 using System.Collections;
 
 namespace UnityEngine
@@ -24,20 +24,6 @@ namespace UnityEngine
                 var wait = routine.Current as WaitForSeconds;
                 Engine.Schedule(owner, wait == null ? 0f : wait.seconds, Step);
             }
-        }
-    }
-
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
         }
     }
 }

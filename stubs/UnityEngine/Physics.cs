@@ -1,60 +1,8 @@
-// Stand-in for the Unity engine's ray casts: Physics, Ray, RaycastHit, LayerMask and the colliders.
+// Stand-in for the Unity engine's Physics.
 using System;
 
 namespace UnityEngine
 {
-    public struct Ray
-    {
-        public Vector3 origin;
-        public Vector3 direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
-    }
-
-    public struct RaycastHit
-    {
-        public Transform transform;
-        public float distance;
-    }
-
-    public static class LayerMask
-    {
-        private static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Droppable" };
-
-        public static int NameToLayer(string layerName)
-        {
-            return Array.IndexOf(names, layerName);
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string layerName in layerNames)
-            {
-                mask |= 1 << NameToLayer(layerName);
-            }
-            return mask;
-        }
-    }
-
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-    }
-
-    public class CircleCollider2D : Collider
-    {
-    }
-
     public static class Physics
     {
         /// <summary>

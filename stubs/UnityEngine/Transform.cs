@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Transform and RectTransform: the hierarchy and the pose.
+// Stand-in for the Unity engine's Transform.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -66,13 +66,5 @@ namespace UnityEngine
             get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
-    }
-
-    /// <summary>
-    /// The transform of a UI object, with its position on the canvas.
-    /// </summary>
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition;
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine's Vector2 and Vector3.
-using System;
-
+// Stand-in for the Unity engine's Vector3.
 namespace UnityEngine
 {
     public struct Vector3
@@ -33,18 +31,6 @@ namespace UnityEngine
         public override string ToString()
         {
             return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
-        }
-    }
-
-    public struct Vector2
-    {
-        public float x;
-        public float y;
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
         }
     }
 }

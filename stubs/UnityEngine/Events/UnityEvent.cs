@@ -1,16 +1,8 @@
-// Stand-in for the Unity engine's UnityEngine.Events: UnityAction, UnityEvent and UnityEvent<T0>.
+// Stand-in for the Unity engine's UnityEvent and UnityEvent<T0>.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
-    public delegate void UnityAction<T0>(T0 arg0);
-
-    public abstract class UnityEventBase
-    {
-    }
-
     /// <summary>
     /// Listeners run in the order they were added; one removed while the event runs still runs.
     /// </summary>

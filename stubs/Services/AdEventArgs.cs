@@ -1,0 +1,14 @@
+// Stand-in for the Google Mobile Ads SDK's AdFailedToLoadEventArgs and CustomNativeEventArgs.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message;
+    }
+
+    public class CustomNativeEventArgs : EventArgs
+    {
+    }
+}

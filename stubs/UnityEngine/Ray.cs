@@ -1,0 +1,21 @@
+// Stand-in for the Unity engine's Ray and RaycastHit.
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        public Vector3 origin;
+        public Vector3 direction;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            this.direction = direction;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        public Transform transform;
+        public float distance;
+    }
+}
