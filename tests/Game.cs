@@ -178,7 +178,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// An exception that the engine caught in the game's code fails the test.
+        /// An exception that the engine caught in the game's code, or a callback by name that
+        /// reached no method, fails the test.
         /// </summary>
         public void Dispose()
         {
@@ -186,6 +187,7 @@ namespace Tests
             Console.SetOut(console);
             File.Delete(prefs);
             Assert.DoesNotContain("Exception: ", printed.ToString());
+            Assert.DoesNotContain("no receiver", printed.ToString());
         }
     }
 }
