@@ -175,7 +175,7 @@ namespace Example
             }
             for (int i = 0; i < 3; i++)
             {
-                SpawnPointList.Add(World<Transform>("SpawnPointList" + i, root, new Vector3((i - 1) * 3.5f, -7f, 0), typeof(Transform)).gameObject);
+                SpawnPointList.Add(World<Transform>("SpawnPointList" + i, root, new Vector3((i - 1) * 3.5f, -7f, 0)).gameObject);
             }
 
             #endregion
