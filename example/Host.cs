@@ -123,21 +123,25 @@ namespace Example
         }
 
         /// <summary>
-        /// The piece waiting at spawn point K, if any.
+        /// The piece waiting at spawn point K; when there is none it says so.
         /// </summary>
         public GameObject PieceAt(int spawnPoint)
         {
-            Vector3 spawn = scene.SpawnPointList[spawnPoint].transform.position;
-            foreach (GameObject piece in scene.Drop.DraggableList)
+            GameObject piece = WaitingAt(spawnPoint);
+            if (piece == null)
             {
-                Vector3 offset = piece.transform.position - spawn;
-                if (Vector3.Dot(offset, offset) < 1f)
-                {
-                    return piece;
-                }
+                Console.WriteLine("no piece waits at spawn point " + spawnPoint);
             }
-            Console.WriteLine("no piece waits at spawn point " + spawnPoint);
-            return null;
+            return piece;
+        }
+
+        /// <summary>
+        /// The piece within one unit of spawn point K, or null.
+        /// </summary>
+        private GameObject WaitingAt(int spawnPoint)
+        {
+            Vector3 spawn = scene.SpawnPointList[spawnPoint].transform.position;
+            return scene.Drop.DraggableList.Find(p => Vector3.Dot(p.transform.position - spawn, p.transform.position - spawn) < 1f);
         }
 
         private void Drag(int spawnPoint, int slot)
@@ -214,8 +218,7 @@ namespace Example
             }
             for (int i = 0; i < 3; i++)
             {
-                Vector3 spawn = scene.SpawnPointList[i].transform.position;
-                GameObject piece = scene.Drop.DraggableList.Find(p => Vector3.Dot(p.transform.position - spawn, p.transform.position - spawn) < 1f);
+                GameObject piece = WaitingAt(i);
                 text.AppendLine("piece " + i + ": " + (piece == null ? "none" : Sticks(piece.transform)));
             }
             text.AppendLine("score " + TextOf("ScoreText") + " | best " + TextOf("BestScoreGamePlay") + " | combo " + TextOf("ComboText"));
