@@ -6,8 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// Tweens that move a value over the frames (Engine.Frame ticks them) and call back by method
-/// name: "onupdate" each frame with the value, "oncomplete" once at the end. A tween on an
-/// inactive object waits; a looping one never completes.
+/// name: "onupdate" each frame with the value, "oncomplete" once at the end. Keys are read in
+/// any case. A tween on an inactive object waits; a looping one never completes.
 /// </summary>
 public class iTween
 {
@@ -43,7 +43,7 @@ public class iTween
 
     public static Hashtable Hash(params object[] args)
     {
-        var hash = new Hashtable();
+        var hash = new Hashtable(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             hash[args[i]] = args[i + 1];

@@ -10,6 +10,19 @@ namespace Tests
     /// </summary>
     public class MotionTests
     {
+        /// <summary>
+        /// Keeps the farthest its object has stood from the origin in x and y.
+        /// </summary>
+        private class Farthest : MonoBehaviour
+        {
+            public float Distance;
+
+            private void Update()
+            {
+                Distance = System.Math.Max(Distance, System.Math.Abs(transform.position.x) + System.Math.Abs(transform.position.y));
+            }
+        }
+
         private static float Y(Game game, string name)
         {
             return ((RectTransform)game[name].transform).anchoredPosition.y;
@@ -55,14 +68,15 @@ namespace Tests
                 Assert.Equal(1f, game["BackgroundList8"].transform.localScale.x);
 
                 game.SetPiece(0, 5, 90);
+                Farthest shake = Camera.main.gameObject.AddComponent<Farthest>();
                 game.Run("drag 0 2");
                 Color colour = game.Scene.Holder.ColorList[5];
                 Assert.Equal(colour, game["BubbleEffectList2"].GetComponent<ParticleSystem>().startColor);
                 Assert.False(game["BubbleEffectList2"].GetComponent<ParticleSystem>().isPlaying);
                 Assert.Equal(colour, game["LineHEffect0"].GetComponent<LineRenderer>().material.color);
                 Assert.Equal(0f, game["LineHEffect0"].GetComponent<LineRenderer>().startWidth);
-                Assert.Equal(-10f, Camera.main.transform.position.z);
-                Assert.Equal(0f, Camera.main.transform.position.x);
+                Assert.True(shake.Distance > 0f);
+                Assert.Equal(new Vector3(0, 0, -10), Camera.main.transform.position);
             }
         }
 

@@ -68,7 +68,7 @@ namespace popsicklestickpuzzle
         private void _Close()
         {
             iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", Screen.height, "time", 0.3f,
-                "easetype", iTween.EaseType.easeOutExpo, "onupdate", "UpdateTween", "oncomplete", "CompleteTween"));
+                "easetype", iTween.EaseType.easeOutExpo, "onupdate", "UpdateTween", "onComplete", "CompleteTween"));
         }
 
         #endregion

@@ -5,8 +5,6 @@ public class OneSignal
 {
     public enum OSInFocusDisplayOption
     {
-        None,
-        InAppAlert,
         Notification
     }
 

@@ -5,11 +5,8 @@ namespace UnityEngine
 {
     public class AudioSource : Component
     {
-        public AudioClip lastPlayed;
-
         public void PlayOneShot(AudioClip clip)
         {
-            lastPlayed = clip;
             Console.WriteLine("[Sound] " + clip.name);
         }
     }
