@@ -364,6 +364,21 @@ namespace Tests
                 Assert.DoesNotContain("banner", output);
                 game.Run("click ButtonPause", "click ButtonNoAds");
                 Assert.Equal(Vector3.one.x, game["AlreadyPurchasedFeedback"].transform.localScale.x);
+
+                // An App Store receipt carries no Google Play payload, so no such event is sent.
+                Application.platform = RuntimePlatform.IPhonePlayer;
+                try
+                {
+                    game.Launch();
+                    StandInStore.AllowNextPurchase = true;
+                    game.Run("click ButtonPlay", "click ButtonPause", "click ButtonNoAds");
+                    Assert.True(ControllerPurchase.IsPurchased);
+                    Assert.DoesNotContain("[GameAnalytics] business", game.Output());
+                }
+                finally
+                {
+                    Application.platform = RuntimePlatform.Android;
+                }
             }
         }
 

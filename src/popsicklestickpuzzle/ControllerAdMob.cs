@@ -153,7 +153,8 @@ namespace popsicklestickpuzzle
             // does not carry over.
             LeavedAppWithAd = false;
             // A fresh InterstitialAd is created per request; the previous one must already be
-            // destroyed, as HandleOnAdClosedInterstitial does before calling this.
+            // destroyed, as HandleOnAdClosedInterstitial and ShowInterstitialAd do before calling
+            // this.
             interstitial = new InterstitialAd(adInterstitialUnitId);
             // Called when an ad request has successfully loaded.
             interstitial.OnAdLoaded += HandleOnAdLoadedInterstitial;
@@ -197,6 +198,7 @@ namespace popsicklestickpuzzle
                 }
                 else
                 {
+                    DestroyInterstitial();
                     RequestInterstitial();
                 }
             }

@@ -165,15 +165,16 @@ namespace popsicklestickpuzzle
                     {
                         if (draggableList[i].transform.childCount == 2 && holder.WrapperSticksList[j].transform.childCount == 2)
                         {
-                            // With two sticks on each side the gap angles must agree; 135 degrees
-                            // is treated the same as 45.
-                            float angle1 = Mathf.Round(Mathf.Abs(draggableList[i].transform.GetChild(0).rotation.eulerAngles.z - draggableList[i].transform.GetChild(1).rotation.eulerAngles.z));
+                            // With two sticks on each side the gap angles must agree; a gap is taken
+                            // modulo 180 (a stick past zero, as in a turn, reads 315 for 45), and
+                            // 135 degrees is treated the same as 45.
+                            float angle1 = Mathf.Round(Mathf.Abs(draggableList[i].transform.GetChild(0).rotation.eulerAngles.z - draggableList[i].transform.GetChild(1).rotation.eulerAngles.z)) % 180;
                             if (angle1 == 135)
                             {
                                 angle1 = 45;
                             }
 
-                            float angle2 = Mathf.Round(Mathf.Abs(holder.WrapperSticksList[j].transform.GetChild(0).rotation.eulerAngles.z - holder.WrapperSticksList[j].transform.GetChild(1).rotation.eulerAngles.z));
+                            float angle2 = Mathf.Round(Mathf.Abs(holder.WrapperSticksList[j].transform.GetChild(0).rotation.eulerAngles.z - holder.WrapperSticksList[j].transform.GetChild(1).rotation.eulerAngles.z)) % 180;
                             if (angle2 == 135)
                             {
                                 angle2 = 45;

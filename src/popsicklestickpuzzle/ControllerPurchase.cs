@@ -261,11 +261,14 @@ namespace popsicklestickpuzzle
                 string currecncyCode = purchasedProduct.metadata.isoCurrencyCode;
                 int amount = decimal.ToInt32(purchasedProduct.metadata.localizedPrice * 100);
 
-                // Deserialize
+                // Deserialize; only a Google Play receipt holds the Android payload the event reads.
                 Receipt receiptAndroid = JsonUtility.FromJson<Receipt>(receipt);
-                PayloadAndroid payload = JsonUtility.FromJson<PayloadAndroid>(receiptAndroid.Payload);
+                if (receiptAndroid.Store == "GooglePlay")
+                {
+                    PayloadAndroid payload = JsonUtility.FromJson<PayloadAndroid>(receiptAndroid.Payload);
 
-                GameAnalytics.NewBusinessEventGooglePlay(currecncyCode, amount, "my_item_type", kProductIDNonConsumable, "my_cart_type", payload.json, payload.signature);
+                    GameAnalytics.NewBusinessEventGooglePlay(currecncyCode, amount, "my_item_type", kProductIDNonConsumable, "my_cart_type", payload.json, payload.signature);
+                }
             }
             // Or ... an unknown product has been purchased by this user.
             else

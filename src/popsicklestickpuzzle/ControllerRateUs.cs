@@ -44,7 +44,8 @@ namespace popsicklestickpuzzle
 
         private void ButtonRateUsContinueHandler()
         {
-            PlayerPrefs.SetInt(PlayerPrefKey_UserRate, userRate+1);
+            UserRate = userRate + 1;
+            PlayerPrefs.SetInt(PlayerPrefKey_UserRate, UserRate);
             GameAnalytics.NewDesignEvent(GameProperties.GA_Click_Rate);
 
             if (userRate > 2)
@@ -74,6 +75,14 @@ namespace popsicklestickpuzzle
 
                 TextThankYou.gameObject.SetActive(false);
               
+                // An earlier opening's listeners go first, so each tap is handled once.
+                for (int i = 0; i < buttonCount; i++)
+                {
+                    StarButtonList[i].onClick.RemoveAllListeners();
+                }
+                ButtonRateUsLater.onClick.RemoveListener(ButtonRateUsLeterHandler);
+                ButtonRateUsContinue.onClick.RemoveListener(ButtonRateUsContinueHandler);
+
                 StarButtonList[0].onClick.AddListener(() => StarButtonClickHandler(0));
                 StarButtonList[1].onClick.AddListener(() => StarButtonClickHandler(1));
                 StarButtonList[2].onClick.AddListener(() => StarButtonClickHandler(2));

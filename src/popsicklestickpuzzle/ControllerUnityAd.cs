@@ -40,7 +40,7 @@ namespace popsicklestickpuzzle
 
         /// <summary>
         /// Checks once a second and restarts itself until the placement reports ready; after that
-        /// it stops polling.
+        /// it stops polling until ShowAd uses the video.
         /// </summary>
         private IEnumerator LoadAd()
         {
@@ -63,6 +63,9 @@ namespace popsicklestickpuzzle
                 ShowOptions options = new ShowOptions();
                 options.resultCallback = HandleShowResult;
                 Advertisement.Show(placementId, options);
+                // The shown video is used up, so polling starts again for the next one.
+                isReadyAd = false;
+                StartCoroutine(LoadAd());
                 GameAnalyticsSDK.GameAnalytics.NewDesignEvent(GameProperties.GA_Ad_UnityRewardedShow);
             }
             else

@@ -46,12 +46,15 @@ namespace UnityEngine.Purchasing.Extension
                 AllowNextPurchase = false;
                 owned.Add(product.definition.id);
                 string transaction = Guid.NewGuid().ToString("N");
-                string payload = JsonSerializer.Serialize(new Dictionary<string, string>
+                // Google Play's payload is JSON with the purchase and its signature; the App
+                // Store's is the base64 receipt itself.
+                bool apple = Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer;
+                string payload = apple ? Convert.ToBase64String(Guid.NewGuid().ToByteArray()) : JsonSerializer.Serialize(new Dictionary<string, string>
                 {
                     { "json", JsonSerializer.Serialize(new Dictionary<string, string> { { "productId", product.definition.storeSpecificId }, { "orderId", transaction } }) },
                     { "signature", Convert.ToBase64String(Guid.NewGuid().ToByteArray()) }
                 });
-                product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "GooglePlay" }, { "TransactionID", transaction }, { "Payload", payload } });
+                product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", apple ? "AppleAppStore" : "GooglePlay" }, { "TransactionID", transaction }, { "Payload", payload } });
                 Console.WriteLine("[Store] " + product.definition.id + " purchased");
                 listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
             }
