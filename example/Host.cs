@@ -178,7 +178,7 @@ namespace Example
             }
         }
 
-        private static void Press(Rotatable rotatable)
+        public static void Press(Rotatable rotatable)
         {
             rotatable.OnPointerDown(new PointerEventData());
             Engine.Frame(FrameTime);
