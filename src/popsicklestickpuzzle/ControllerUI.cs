@@ -90,8 +90,8 @@ namespace popsicklestickpuzzle
         private float cooldownCounter = 0.04f;
 
         /// <summary>
-        /// Length of the watch-video countdown in seconds. The literal 5 used for resets elsewhere
-        /// must match this.
+        /// Length of the watch-video countdown in seconds; each reset of timeCounter goes back to
+        /// it.
         /// </summary>
         private float timeCountLimit = 5;
         private float timeCounter = 5;
@@ -320,7 +320,7 @@ namespace popsicklestickpuzzle
             // the timeout interstitial.
             ImageWatchVideoCounter.fillAmount = 0f;
             isCountForVideo = false;
-            timeCounter = 5;
+            timeCounter = timeCountLimit;
 
             if (OnButtonReturnMainMenuEvent != null)
             {
@@ -334,7 +334,7 @@ namespace popsicklestickpuzzle
 
             ImageWatchVideoCounter.fillAmount = 0f;
             isCountForVideo = false;
-            timeCounter = 5;
+            timeCounter = timeCountLimit;
 
             if (OnButtonRestartEvent != null)
             {
@@ -391,7 +391,7 @@ namespace popsicklestickpuzzle
             // Stops the countdown before the ad is requested, so the timeout path, with its
             // interstitial and finish event, cannot also fire.
             isCountForVideo = false;
-            timeCounter = 5;
+            timeCounter = timeCountLimit;
 
             ImageWatchVideoCounter.fillAmount = 0;
             if (OnShowAdEvent != null)
@@ -447,7 +447,7 @@ namespace popsicklestickpuzzle
                     // shown, and listeners are told the chance to continue has passed.
                     ImageWatchVideoCounter.fillAmount = 0;
                     isCountForVideo = false;
-                    timeCounter = 5;
+                    timeCounter = timeCountLimit;
 
                     ButtonWatchVideo.gameObject.SetActive(false);
                     GameOverImage.gameObject.SetActive(true);
@@ -474,7 +474,7 @@ namespace popsicklestickpuzzle
                 ButtonWatchVideo.gameObject.SetActive(true);
                 ButtonWatchVideo.interactable = true;
                 ImageWatchVideoCounter.fillAmount = 1;
-                timeCounter = 5;
+                timeCounter = timeCountLimit;
                 isCountForVideo = true;
                 // The pulse lasts as long as the countdown, and its completion starts the
                 // restart-button pulse.
