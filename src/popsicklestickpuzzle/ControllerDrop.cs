@@ -24,7 +24,6 @@ namespace popsicklestickpuzzle
             {
                 // The new list replaces the old one; listeners are only added here, and the old
                 // draggables keep theirs unless ResetCustom or DropCheck removed them.
-                draggableList = new List<GameObject>();
                 draggableList = value;
                 for (int i = 0; i < draggableList.Count; i++)
                 {
@@ -119,10 +118,10 @@ namespace popsicklestickpuzzle
             bool isCollider = Physics.Raycast(ray, out hit, Mathf.Infinity, LayerMask.GetMask("Droppable"));
             if (isCollider)
             {
-                // Arg is true if two sticks match.
-                bool arg = hit.transform.GetComponent<Droppable>().AcceptanceCheck(draggable);
+                // True when the slot took the piece in.
+                bool isAccepted = hit.transform.GetComponent<Droppable>().AcceptanceCheck(draggable);
 
-                if (arg == true)
+                if (isAccepted)
                 {
                     // Listeners are removed and the object destroyed before the success event and
                     // Count++, so a new set created at count 3 never sees the used piece.

@@ -569,12 +569,12 @@ namespace popsicklestickpuzzle
             ctrlUnityAd.ShowAd();
         }
 
-        private void OnScoreAddHandler(int arg0)
+        private void OnScoreAddHandler(int award)
         {
             ctrlSFX.PlaySFX(ctrlSFX.SFXMatch);
 
             // The ray sound plays only when the points are not a multiple of 8.
-            if (arg0 % 8 != 0)
+            if (award % 8 != 0)
             {
                 ctrlSFX.PlaySFX(ctrlSFX.SFXRay);
             }
@@ -602,7 +602,7 @@ namespace popsicklestickpuzzle
 
             // Points are multiplied by the combo count after it is incremented, e.g. 8 points on
             // the third match in a row add 24.
-            ctrlScore.CurrentScore += arg0 * ComboCounter;
+            ctrlScore.CurrentScore += award * ComboCounter;
             ctrlUI.NewScore = ctrlScore.CurrentScore;
             ctrlBestScore.SetBestCore(ctrlScore.CurrentScore);
         }
@@ -643,9 +643,9 @@ namespace popsicklestickpuzzle
             CheckEnd(colorMatchExist, moveExist, "ROTATE");
         }
 
-        private void CreateCompleteHandler(List<GameObject> arg0)
+        private void CreateCompleteHandler(List<GameObject> draggableList)
         {
-            ctrlDrop.DraggableList = arg0;
+            ctrlDrop.DraggableList = draggableList;
 
             bool colorMatchExist = ctrlMatchOrMoveExist.ColorMatchExist();
             bool moveExist = ctrlDrop.MoveExist();

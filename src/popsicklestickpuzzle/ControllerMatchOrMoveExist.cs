@@ -8,7 +8,7 @@ namespace popsicklestickpuzzle
     {
         bool isColorMatchingExist;
         Holder holder;
-        List<List<int>> emptyCountList;
+        List<List<int>> fullnessList;
 
         private bool IsColorMatchingExist
         {
@@ -24,7 +24,7 @@ namespace popsicklestickpuzzle
         {
             ColorMatchExist();
 
-            return emptyCountList;
+            return fullnessList;
         }
         /// <summary>
         /// Checks if there is any color matching possible for the current stick placement
@@ -32,13 +32,13 @@ namespace popsicklestickpuzzle
         public bool ColorMatchExist()
         {
             isColorMatchingExist = false;
-            emptyCountList = new List<List<int>>();
+            fullnessList = new List<List<int>>();
             for (int i = 0; i < holder.WrapperSticksList.Count; i++)
             {
-                emptyCountList.Add(new List<int>());
+                fullnessList.Add(new List<int>());
                 for (int j = 0; j < holder.WrapperSticksList[i].transform.childCount; j++)
                 {
-                    emptyCountList[emptyCountList.Count - 1].Add(holder.WrapperSticksList[i].transform.GetChild(j).GetComponent<Stick>().ID);
+                    fullnessList[fullnessList.Count - 1].Add(holder.WrapperSticksList[i].transform.GetChild(j).GetComponent<Stick>().ID);
                 }
             }
 
@@ -46,15 +46,15 @@ namespace popsicklestickpuzzle
             for (int i = 0; i < 9; i += 3)
             {
                 List<int> removeList = new List<int>();
-                for (int j = 0; j < emptyCountList[i].Count; j++)
+                for (int j = 0; j < fullnessList[i].Count; j++)
                 {
-                    int r = emptyCountList[i][j];
+                    int r = fullnessList[i][j];
 
-                    if (emptyCountList[i + 1].Contains(r) && emptyCountList[i + 2].Contains(r))
+                    if (fullnessList[i + 1].Contains(r) && fullnessList[i + 2].Contains(r))
                     {
                         removeList.Add(r);
-                        emptyCountList[i + 1].Remove(r);
-                        emptyCountList[i + 2].Remove(r);
+                        fullnessList[i + 1].Remove(r);
+                        fullnessList[i + 2].Remove(r);
 
                         IsColorMatchingExist = true;
                     }
@@ -62,7 +62,7 @@ namespace popsicklestickpuzzle
 
                 for (int j = 0; j < removeList.Count; j++)
                 {
-                    emptyCountList[i].Remove(removeList[j]);
+                    fullnessList[i].Remove(removeList[j]);
                 }
             }
 
@@ -71,15 +71,15 @@ namespace popsicklestickpuzzle
             {
 
                 List<int> removeList = new List<int>();
-                for (int j = 0; j < emptyCountList[i].Count; j++)
+                for (int j = 0; j < fullnessList[i].Count; j++)
                 {
-                    int r = emptyCountList[i][j];
+                    int r = fullnessList[i][j];
 
-                    if (emptyCountList[i + 3].Contains(r) && emptyCountList[i + 6].Contains(r))
+                    if (fullnessList[i + 3].Contains(r) && fullnessList[i + 6].Contains(r))
                     {
                         removeList.Add(r);
-                        emptyCountList[i + 3].Remove(r);
-                        emptyCountList[i + 6].Remove(r);
+                        fullnessList[i + 3].Remove(r);
+                        fullnessList[i + 6].Remove(r);
 
                         IsColorMatchingExist = true;
                     }
@@ -87,21 +87,21 @@ namespace popsicklestickpuzzle
 
                 for (int j = 0; j < removeList.Count; j++)
                 {
-                    emptyCountList[i].Remove(removeList[j]);
+                    fullnessList[i].Remove(removeList[j]);
                 }
             }
 
             // Diagonal
             List<int> removeList1 = new List<int>();
-            for (int j = 0; j < emptyCountList[0].Count; j++)
+            for (int j = 0; j < fullnessList[0].Count; j++)
             {
-                int r = emptyCountList[0][j];
+                int r = fullnessList[0][j];
 
-                if (emptyCountList[4].Contains(r) && emptyCountList[8].Contains(r))
+                if (fullnessList[4].Contains(r) && fullnessList[8].Contains(r))
                 {
                     removeList1.Add(r);
-                    emptyCountList[4].Remove(r);
-                    emptyCountList[8].Remove(r);
+                    fullnessList[4].Remove(r);
+                    fullnessList[8].Remove(r);
 
                     IsColorMatchingExist = true;
                 }
@@ -109,19 +109,19 @@ namespace popsicklestickpuzzle
 
             for (int j = 0; j < removeList1.Count; j++)
             {
-                emptyCountList[0].Remove(removeList1[j]);
+                fullnessList[0].Remove(removeList1[j]);
             }
 
             List<int> removeList2 = new List<int>();
-            for (int j = 0; j < emptyCountList[2].Count; j++)
+            for (int j = 0; j < fullnessList[2].Count; j++)
             {
-                int r = emptyCountList[2][j];
+                int r = fullnessList[2][j];
 
-                if (emptyCountList[4].Contains(r) && emptyCountList[6].Contains(r))
+                if (fullnessList[4].Contains(r) && fullnessList[6].Contains(r))
                 {
                     removeList2.Add(r);
-                    emptyCountList[4].Remove(r);
-                    emptyCountList[6].Remove(r);
+                    fullnessList[4].Remove(r);
+                    fullnessList[6].Remove(r);
 
                     IsColorMatchingExist = true;
                 }
@@ -129,7 +129,7 @@ namespace popsicklestickpuzzle
 
             for (int j = 0; j < removeList2.Count; j++)
             {
-                emptyCountList[2].Remove(removeList2[j]);
+                fullnessList[2].Remove(removeList2[j]);
             }
 
             return isColorMatchingExist;

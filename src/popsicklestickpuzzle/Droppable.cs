@@ -72,16 +72,16 @@ namespace popsicklestickpuzzle
         private void InsertDroppable(Draggable draggable)
         {
             int draggableChildCount = draggable.transform.childCount;
-            List<Transform> holder = new List<Transform>();
+            List<Transform> children = new List<Transform>();
             for (int i = 0; i < draggableChildCount; i++)
             {
-                holder.Add(draggable.transform.GetChild(i));
+                children.Add(draggable.transform.GetChild(i));
             }
-            for (int i = 0; i < holder.Count; i++)
+            for (int i = 0; i < children.Count; i++)
             {
-                holder[i].parent = wrapperSticksTransform;
+                children[i].parent = wrapperSticksTransform;
                 // All sticks sit on the slot centre; only their rotations tell them apart.
-                holder[i].localPosition = Vector3.zero;
+                children[i].localPosition = Vector3.zero;
 
             }
         }
