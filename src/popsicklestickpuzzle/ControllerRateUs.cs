@@ -69,7 +69,7 @@ namespace popsicklestickpuzzle
             CanvasRateUs.gameObject.SetActive(true);
             ButtonRateUsContinue.interactable = false;
             
-            if (UserRate == 0)
+            if (UserRate == RateState.Non_Rated)
             {
                 GameAnalytics.NewDesignEvent(GameProperties.GA_Show_RatePanel);
 

@@ -55,10 +55,6 @@ namespace popsicklestickpuzzle
             if (!string.IsNullOrEmpty(stickString))
                 stickString = stickString.Substring(1);
 
-            int setCreateCounter = ctrlCreate.SetCreateCounter;
-
-            int colorMaxRange = ctrlCreate.ColorMaxRange;
-
             string colorString = string.Empty;
 
             for (int i = 0; i < holder.ColorList.Count; i++)
@@ -72,8 +68,8 @@ namespace popsicklestickpuzzle
            PlayerPrefs.SetInt(GameProperties.PlayerPrefsKeyDataScore, ctrlScore.CurrentScore);
             PlayerPrefs.SetString(GameProperties.PlayerPrefKeyDataWrapperStick, wrapperStickString);
             PlayerPrefs.SetString(GameProperties.PlayerPrefKeyDataStick, stickString);
-            PlayerPrefs.SetInt(GameProperties.PlayerPrefKeyDataSetCreateCounter, setCreateCounter);
-            PlayerPrefs.SetInt(GameProperties.PlayerPrefKeyDataColorMaxRange, colorMaxRange);
+            PlayerPrefs.SetInt(GameProperties.PlayerPrefKeyDataSetCreateCounter, ctrlCreate.SetCreateCounter);
+            PlayerPrefs.SetInt(GameProperties.PlayerPrefKeyDataColorMaxRange, ctrlCreate.ColorMaxRange);
             PlayerPrefs.SetString(GameProperties.PlayerPrefKeyDataColorList, colorString);
             PlayerPrefs.SetInt(GameProperties.PlayerPrefsKeyIsSavedDataExist, 1);
 
