@@ -7,9 +7,9 @@ using UnityEngine.UI;
 namespace Example
 {
     /// <summary>
-    /// Builds in code the scene that the engine would load (shared/GAME.md): one GameController
-    /// with Holder and the controllers, the 3×3 board, the spawn points, the UI, the effects and
-    /// the prefabs. Every object is named after the field that holds it.
+    /// Builds in code the scene that the engine would load: one GameController with Holder and
+    /// the controllers, the 3×3 board, the spawn points, the UI, the effects and the prefabs.
+    /// Every object is named after the field that holds it.
     /// </summary>
     public class Scene
     {

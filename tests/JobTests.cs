@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// One test a job of shared/GAME.md, driven through the example's scene and commands.
+    /// One test for each thing the game does, driven through the example's scene and commands.
     /// </summary>
     public class JobTests
     {

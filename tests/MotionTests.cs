@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 23: the UI motion components, each seen where the scene uses it.
+    /// The UI motion components, each seen where the scene uses it.
     /// </summary>
     public class MotionTests
     {
